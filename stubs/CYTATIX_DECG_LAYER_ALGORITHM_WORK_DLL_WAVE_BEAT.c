@@ -113,7 +113,6 @@ static int beat_data(Series *s, const short *in, int allLeads)
                 s->open = 1;
                 s->start = s->frame;
                 s->peakD = -1;
-                s->current.wave.RR = (int)since;
             }
         }
         if (s->open) {
@@ -121,6 +120,7 @@ static int beat_data(Series *s, const short *in, int allLeads)
                 if (d > s->peakD) {
                     s->peakD = d;
                     s->current.wave.Position = (int)s->frame;
+                    s->current.wave.RR = s->count ? (int)(s->frame - s->beats[s->count - 1].wave.Position) : 0;
                     s->current.wave.Amplitude = (int)(d / 1000);
                     s->current.lead.LeadCount = s->measLen;
                     for (i = 0; i < s->measLen; i++)
