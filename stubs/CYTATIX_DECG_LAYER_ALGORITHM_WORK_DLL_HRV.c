@@ -108,14 +108,14 @@ static void time_param(const double *v, int n, clsDECGTypeHRVTimeParam *p)
 static void nonlinear_param(const double *v, int n, clsDECGTypeHRVNoninearityParam *p)
 {
     double *across = malloc((n + 1) * sizeof(double)), *along = malloc((n + 1) * sizeof(double));
-    int i;
-    for (i = 0; i + 1 < n; i++) {
+    int i, pairs = n > 1 ? n - 1 : 0;
+    for (i = 0; i < pairs; i++) {
         across[i] = (v[i + 1] - v[i]) / sqrt(2);
         along[i] = (v[i + 1] + v[i]) / sqrt(2);
     }
     p->Count = n;
-    p->SD1 = sd_of(across, n - 1 > 0 ? n - 1 : 0);
-    p->SD2 = sd_of(along, n - 1 > 0 ? n - 1 : 0);
+    p->SD1 = sd_of(across, pairs);
+    p->SD2 = sd_of(along, pairs);
     p->SD1SD2 = ratio(p->SD1, p->SD2);
     free(across);
     free(along);
