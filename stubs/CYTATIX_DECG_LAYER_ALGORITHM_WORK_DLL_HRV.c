@@ -178,6 +178,17 @@ static int gather_group(int group, double *out)
     return n;
 }
 
+/* which span of span seconds, counted from origin, NN i falls in */
+static long span_index(int i, double origin, int span) { return (long)floor((origin + nnTime[i]) / span); }
+
+/* the first NN after i that falls in another span */
+static int run_end(int i, double origin, int span)
+{
+    int j = i;
+    while (j < nnCount && span_index(j, origin, span) == span_index(i, origin, span)) j++;
+    return j;
+}
+
 static int segment_in_group(const Segment *s, int group) { return group == WHOLE || s->group == group; }
 static int selected(const Segment *s, int typeNN) { return (s->count >= SELECT_NN) == (typeNN == 1); }
 
@@ -186,7 +197,7 @@ void HRVAnalysisDAYSet(int DAYStartIn, int DAYEndIn) { dayStart = DAYStartIn; da
 
 int HRVAnalysisMain(int *RRArrayIn, int *BeatLocationArrayIn, int *BeatTypeArrayIn, int RRArrayLengthIn, int SamplingRateIn, int TimeStartIn, int TimeEndtIn)
 {
-    int duration, i, g, span = minutes * 60;
+    int duration, i, j, g, span = minutes * 60;
     double *list;
     clear_results();
     if (RRArrayLengthIn < 2 || SamplingRateIn <= 0) return -1;
@@ -210,9 +221,9 @@ int HRVAnalysisMain(int *RRArrayIn, int *BeatLocationArrayIn, int *BeatTypeArray
     while (frequency(spectrumLen + 1) <= F_HF) spectrumLen++;
 
     /* segments and hours: runs of NN with the same span index, those with at least 2 NN */
-    for (i = 0; i < nnCount;) {
-        int k = (int)(nnTime[i] / span), j = i;
-        while (j < nnCount && (int)(nnTime[j] / span) == k) j++;
+    for (i = 0; i < nnCount; i = j) {
+        long k = span_index(i, 0, span);
+        j = run_end(i, 0, span);
         if (j - i >= 2) {
             Segment *s = &segments[segmentCount++];
             s->first = i;
@@ -224,12 +235,10 @@ int HRVAnalysisMain(int *RRArrayIn, int *BeatLocationArrayIn, int *BeatTypeArray
             spectrum(s, s->power);
             frequency_param(s->power, &s->freq, &s->freqResult);
         }
-        i = j;
     }
-    for (i = 0; i < nnCount;) {
-        long h = (long)floor((TimeStartIn + nnTime[i]) / 3600);
-        int j = i;
-        while (j < nnCount && (long)floor((TimeStartIn + nnTime[j]) / 3600) == h) j++;
+    for (i = 0; i < nnCount; i = j) {
+        long h = span_index(i, TimeStartIn, 3600);
+        j = run_end(i, TimeStartIn, 3600);
         if (j - i >= 2) {
             Hour *hour = &hours[hourCount++];
             hour->first = i;
@@ -237,7 +246,6 @@ int HRVAnalysisMain(int *RRArrayIn, int *BeatLocationArrayIn, int *BeatTypeArray
             hour->clock = (int)(h % 24);
             time_param(nn + i, hour->count, &hour->time);
         }
-        i = j;
     }
 
     for (g = DAY; g <= WHOLE; g++) {

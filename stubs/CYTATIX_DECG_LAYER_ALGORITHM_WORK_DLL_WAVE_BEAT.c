@@ -93,6 +93,12 @@ static void add_beat(Series *s)
     s->beats[s->count++] = s->current;
 }
 
+/* frames from the previous beat's peak to the current frame, 0 when there is no beat yet */
+static long since_last_peak(const Series *s)
+{
+    return s->count ? s->frame - s->beats[s->count - 1].wave.Position : 0;
+}
+
 /* Feeds one block; d is taken over the detection leads, or over all leads when allLeads is set. */
 static int beat_data(Series *s, const short *in, int allLeads)
 {
@@ -108,8 +114,7 @@ static int beat_data(Series *s, const short *in, int allLeads)
         }
         int isAbove = d > (long)THRESHOLD_UV * 1000;
         if (!s->open && isAbove && !s->above) {
-            long since = s->count ? s->frame - s->beats[s->count - 1].wave.Position : 0;
-            if (s->count == 0 || since * 1000 >= (long)REFRACTORY_MS * s->rate) {
+            if (s->count == 0 || since_last_peak(s) * 1000 >= (long)REFRACTORY_MS * s->rate) {
                 s->open = 1;
                 s->start = s->frame;
                 s->peakD = -1;
@@ -120,7 +125,7 @@ static int beat_data(Series *s, const short *in, int allLeads)
                 if (d > s->peakD) {
                     s->peakD = d;
                     s->current.wave.Position = (int)s->frame;
-                    s->current.wave.RR = s->count ? (int)(s->frame - s->beats[s->count - 1].wave.Position) : 0;
+                    s->current.wave.RR = (int)since_last_peak(s);
                     s->current.wave.Amplitude = (int)(d / 1000);
                     s->current.lead.LeadCount = s->measLen;
                     for (i = 0; i < s->measLen; i++)
