@@ -1,6 +1,6 @@
 /*
  * Stand-in for CYTATIX_DECG_LAYER_ALGORITHM_WORK_DLL_Af.dll, the native atrial fibrillation
- * check (contract: ../shared/STANDINS.md). It keeps no state. The rule: AF when more than half
+ * check. It keeps no state. The rule: AF when more than half
  * of the successive differences |RR[i] - RR[i-1]| exceed 10 % of the mean RR.
  */
 #include <math.h>

@@ -1,6 +1,6 @@
 /*
  * Stand-in for CYTATIX_DECG_LAYER_ALGORITHM_WORK_DLL_HRV.dll, the native heart rate
- * variability analysis (contract: ../shared/STANDINS.md): time-domain, Poincaré plot and
+ * variability analysis: time-domain, Poincaré plot and
  * spectral values of the NN intervals, by segment, by clock hour and by day and night. All
  * state is in this module's globals, so each loaded copy has its own settings and results.
  */

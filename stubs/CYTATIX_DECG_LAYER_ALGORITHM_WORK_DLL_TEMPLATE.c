@@ -1,6 +1,6 @@
 /*
  * Stand-in for CYTATIX_DECG_LAYER_ALGORITHM_WORK_DLL_TEMPLATE.dll, the native beat template
- * classification (contract: ../shared/STANDINS.md). It keeps no state. Classes: 0 "Q" when RR
+ * classification. It keeps no state. Classes: 0 "Q" when RR
  * or Width is not positive, 3 "V" when Width is 120 ms or more, 2 "S" when RR is under 80 % of
  * a known RRPrev, else 1 "N".
  */

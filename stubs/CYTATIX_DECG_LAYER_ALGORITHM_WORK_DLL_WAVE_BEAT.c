@@ -1,6 +1,6 @@
 /*
  * Stand-in for CYTATIX_DECG_LAYER_ALGORITHM_WORK_DLL_WAVE_BEAT.dll, the native beat detection
- * and filter library (contract: ../shared/STANDINS.md). A threshold detector: a beat is a run
+ * and filter library. A threshold detector: a beat is a run
  * of frames whose largest deviation from the baseline over the detection leads is above
  * 500 µV. All state is in this module's globals, so each loaded copy has its own; the old
  * series and the NEW series each have their own settings and beat list.

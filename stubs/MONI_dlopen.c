@@ -1,6 +1,6 @@
 /*
  * Stand-in for MONI_dlopen.so, the Linux helper through which CDynamicLoadHelper loads,
- * binds and frees the per-instance library copies (contract: ../shared/STANDINS.md).
+ * binds and frees the per-instance library copies.
  */
 #include <dlfcn.h>
 

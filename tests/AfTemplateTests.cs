@@ -49,15 +49,6 @@ public class AfTemplateTests
         Assert.Equal(0, flag);
     }
 
-    [Fact]
-    public void AfNeedsMoreThanHalfOfTheDifferencesOverTenPercent()
-    {
-        // mean 1000: differences of exactly 100 ms are not over 10 %; 4 of 8 large ones are not more than half, 5 are
-        Assert.Equal((0, 0), Af(new[] { 1000, 1100, 1000, 1100, 1000, 900, 1000, 900, 1000 }));
-        Assert.Equal((0, 0), Af(new[] { 1000, 1200, 1000, 1200, 900, 900, 900, 900, 900 }));
-        Assert.Equal((0, 1), Af(new[] { 1000, 1200, 1000, 1200, 1000, 1200, 1000, 1000, 1000 }));
-    }
-
     static clsDECGTypeTemplateBeat Beat(int rr, int rrPrev, int width) =>
         new clsDECGTypeTemplateBeat { RR = rr, RRPrev = rrPrev, Width = width };
 

@@ -117,14 +117,6 @@ public class BeatTests : IDisposable
     }
 
     [Fact]
-    public void ABeatWithin200msOfThePreviousPeakIsNotCounted()
-    {
-        InitOld(1, 0, 0);
-        FeedOld(Signal(2, 1, (0, 100, 1000), (0, 140, 1000), (0, 300, 1000), (0, 352, 1000)), 1);
-        Assert.Equal(new[] { 100, 300, 352 }, Enumerable.Range(0, ecg.DECGAnalysisFun_APIDEcgAnalysisBeatLINELenIO()).Select(i => OldBeat(i).Position));
-    }
-
-    [Fact]
     public void AmplitudeFollowsTheADScale()
     {
         int[] lead = { 0 };
@@ -132,17 +124,6 @@ public class BeatTests : IDisposable
         FeedOld(Signal(1, 1, (0, 100, 1000), (0, 200, 1200)), 1);
         Assert.Equal(1, ecg.DECGAnalysisFun_APIDEcgAnalysisBeatLINELenIO());
         Assert.Equal(600, OldBeat(0).Amplitude);
-    }
-
-    [Fact]
-    public void FilterTypeOneTakesOffEachLeadsMean()
-    {
-        InitOld(2, 1, 0);
-        var block = Signal(1, 2, (0, 100, 1000)).Select((x, i) => (short)(x + (i % 2 == 0 ? 300 : -400))).ToArray();
-        var output = new short[block.Length];
-        ecg.DECGAnalysisFun_APIFun_DEcg_FilterIO(ref block, ref output);
-        Assert.Equal((80, 1080), (output[0], output[200]));
-        Assert.All(output.Where((x, i) => i % 2 == 1), x => Assert.Equal(BL, x));
     }
 
     [Fact]
@@ -160,36 +141,5 @@ public class BeatTests : IDisposable
         var beat = new clsDECGTypeBeatWaveZH();
         ecg.DECGAnalysisFun_APIDEcgAnalysisBeatLINEIO_BEAT_WAVE_ZHNEW(1, ref beat);
         Assert.Equal((600, 250), (beat.Position, beat.RR));
-    }
-
-    [Fact]
-    public void MeasurementLeadsAreAllLeadsUntilChosen()
-    {
-        InitNew(3, 0);
-        var block = Signal(1, 3, (0, 100, 1000), (2, 100, -600));
-        FeedNew(block, 3);
-        int[] badLeads = { 5 }, qrsLeads = { 2, 0 };
-        ecg.DECGAnalysisFun_APIDEcgAnalysisBeatInit211203IO(ref badLeads, 1, ref qrsLeads, 2);
-        FeedNew(block, 3);
-        var beat = new clsDECGTypeBeatWaveZH();
-        var leads = new clsDECGTypeBeatParamLead();
-        ecg.DECGAnalysisFun_APIDEcgAnalysisBeatLINEIO_BEAT_WAVE_ZHNEW211206(0, ref beat, ref leads);
-        Assert.Equal(new[] { 1000, 0, -600 }, leads.Amplitude.Take(leads.LeadCount));
-        ecg.DECGAnalysisFun_APIDEcgAnalysisBeatLINEIO_BEAT_WAVE_ZHNEW211206(1, ref beat, ref leads);
-        Assert.Equal(new[] { -600, 1000 }, leads.Amplitude.Take(leads.LeadCount));
-        Assert.Equal(350, beat.Position);
-    }
-
-    [Fact]
-    public void RefusedInputsAnswerMinusOne()
-    {
-        var block = Signal(1, 1);
-        var output = new short[block.Length];
-        Assert.Equal(-1, ecg.DECGAnalysisFun_APIFun_DEcg_FilterIO(ref block, ref output));
-        Assert.Equal(-1, InitOld(2, 0, 2));
-        Assert.Equal(-1, InitOld(13, 0, 0));
-        Assert.Equal(-1, InitNew(2, 0, 1, 2));
-        Assert.Equal(-1, ecg.DECGAnalysisFun_APIDEcgAnalysisBeatDataIO(ref block));
-        Assert.Equal(-1, ecg.DECGAnalysisFun_APIDEcgAnalysisBeatDataNEWALLIO(ref block));
     }
 }

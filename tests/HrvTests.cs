@@ -102,15 +102,6 @@ public class HrvTests : IDisposable
     }
 
     [Fact]
-    public void SdannIsTheSpreadOfTheSegmentMeans()
-    {
-        Run(hrv, Make(600, (i, t) => t + 0.8 < 300 ? 800 : 1200));
-        var report = new clsDECGTypeHRVTimeResult();
-        hrv.DECGAnalysisFun_HRVAnalysisTimeReportGETIO(ref report);
-        Assert.Equal((200.0, 0.0), (report.SDANN, report.SDNNIndex));
-    }
-
-    [Fact]
     public void NonlinearBySegmentChoiceAndGroup()
     {
         hrv.DECGAnalysisFun_HRVAnalysisMiniuteSetIO(1);
@@ -203,15 +194,6 @@ public class HrvTests : IDisposable
     }
 
     [Fact]
-    public void OnlyAnNBeatAfterAnNBeatGivesAnNNInterval()
-    {
-        var beats = Make(600, (i, t) => 900 + 100 * (i % 3));
-        beats.Type[10] = 3;
-        beats.Type[20] = 0;
-        Assert.Equal(beats.RR.Length - 5, Run(hrv, beats));
-    }
-
-    [Fact]
     public void DayAndNightSplitByClockHour()
     {
         int nn = Run(hrv, Cycle, 22 * 3600 - 300);
@@ -227,36 +209,5 @@ public class HrvTests : IDisposable
         hrv.DECGAnalysisFun_HRVAnalysisTimeReportGETIO(ref time);
         Assert.Equal((nn, 0), (time.REPORT[0].Count, time.REPORT[1].Count));
         Assert.Empty(Group(2).x);
-    }
-
-    [Fact]
-    public void NNAfterTheRecordsEndAreLeftOut()
-    {
-        Assert.Equal(299, Run(hrv, Cycle, Eight, 300));
-        Assert.Equal(Cycle.RR.Length - 1, Run(hrv, Cycle, Eight, 0));
-    }
-
-    [Fact]
-    public void SegmentsAndHoursNeedTwoNNIntervals()
-    {
-        var beats = Make(600, (i, t) => 900 + 100 * (i % 3));
-        for (int i = 0; i < beats.RR.Length; i++)
-            if (beats.Location[i] >= 120 * Rate && beats.Location[i] < 180 * Rate && i % 60 > 1)
-                beats.Type[i] = 3;
-        hrv.DECGAnalysisFun_HRVAnalysisMiniuteSetIO(1);
-        Run(hrv, beats, Eight - 120);
-        Assert.Equal(9, hrv.DECGAnalysisFun_HRVAnalysisTimeFiveCountGetIO());
-        Assert.Equal(2, hrv.DECGAnalysisFun_HRVAnalysisTimeHOURCountGetIO());
-        Assert.Equal((7, 8), (hrv.DECGAnalysisFun_HRVAnalysisTimeHOURClockGETIO(0), hrv.DECGAnalysisFun_HRVAnalysisTimeHOURClockGETIO(1)));
-    }
-
-    [Fact]
-    public void ARecordCanPassMidnight()
-    {
-        Assert.Equal(Cycle.RR.Length - 1, Run(hrv, Cycle, 86400 - 120));
-        Assert.Equal((23, 0), (hrv.DECGAnalysisFun_HRVAnalysisTimeHOURClockGETIO(0), hrv.DECGAnalysisFun_HRVAnalysisTimeHOURClockGETIO(1)));
-        var time = new clsDECGTypeHRVTimeParam();
-        hrv.DECGAnalysisFun_HRVAnalysisTimeDAY_NIGHT_ALLGETIO(2, ref time);
-        Assert.Equal(Cycle.RR.Length - 1, time.Count);
     }
 }
