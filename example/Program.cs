@@ -43,7 +43,7 @@ class Program
             ecg.DECGAnalysisFun_APIDEcgAnalysisBeatLINEIO_BEAT_WAVE_ZH(i, ref beat);
             template = new clsDECGTypeTemplateBeat { RR = beat.RR * 1000 / rate, RRPrev = template.RR, Width = beat.Width };
             type[i] = ecg.DECGAnalysisFun_APITemplateNOIntIO(ref template);
-            string name = ecg.Get_TEMPLATE_TYPE_BEAT_Result(ref template).TrimEnd('\0');
+            string name = ecg.Get_TEMPLATE_TYPE_BEAT_Result(ref template);
             Console.WriteLine($"beat {i}: position {beat.Position}, RR {beat.RR}, width {beat.Width} ms, class {name}");
             rr[i] = beat.RR;
             position[i] = beat.Position;

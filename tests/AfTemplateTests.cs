@@ -74,9 +74,9 @@ public class AfTemplateTests
             string name = "";
             ecg.DECGAnalysisFun_APITemplateNOStringIO(ref b, ref name);
             Assert.Equal(name, ecg.Get_TEMPLATE_TYPE_BEAT_Result(ref b));
-            return name.TrimEnd('\0');
+            return name;
         });
-        Assert.Equal(new[] { "N", "S", "V", "Q" }, names);
+        Assert.Equal("NSVQ", string.Concat(names));
     }
 
     [Fact]

@@ -70,6 +70,10 @@ public class BeatTests : IDisposable
         Assert.Equal(0, other.DECGAnalysisFun_APIDEcgAnalysisBeatLINELenIO());
         other.FreeDll();
         Assert.Equal(before, Copies());
+        var next = Open();
+        other.FreeDll(); // must not unload the copy that the next instance loaded
+        Assert.Equal(0, next.DECGAnalysisFun_APIDEcgAnalysisBeatInitIO(Rate, 1.0, BL, 1, 0, ref lead, 1));
+        next.FreeDll();
     }
 
     [Fact]

@@ -14,13 +14,13 @@ namespace Test_Dll_Dyanimic_Windows
         /// </summary>
         /// <param name="lpFileName"></param>
         /// <returns></returns>
-        [DllImport("Kernel32.dll", EntryPoint = "LoadLibrary", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("Kernel32.dll", EntryPoint = "LoadLibrary", CallingConvention = CallingConvention.StdCall)]
         private static extern IntPtr LoadLibrary_Windows(string lpFileName);
 
-        [DllImport("kernel32.dll", EntryPoint = "GetProcAddress", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("kernel32.dll", EntryPoint = "GetProcAddress", CallingConvention = CallingConvention.StdCall)]
         private static extern IntPtr GetProcAddress_Windows(IntPtr hModule, String lpProcName);
 
-        [DllImport("kernel32.dll", EntryPoint = "FreeLibrary", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport("kernel32.dll", EntryPoint = "FreeLibrary", CallingConvention = CallingConvention.StdCall)]
         private static extern bool FreeLibrary_Windows(IntPtr hModule);
 
         /// <summary>

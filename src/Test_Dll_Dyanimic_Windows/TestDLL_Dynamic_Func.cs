@@ -18,8 +18,8 @@ namespace Test_Dll_Dyanimic_Windows
         #region 动态调用 dll 里面的函数
 
         /// <summary>
-        /// Both fields keep only the latest handle and function address; a new LoadDLL or
-        /// GetAddress call replaces them.
+        /// Both fields keep only the latest handle and function address; a new LoadDLL frees the
+        /// library it replaces, and a new GetAddress call replaces the address.
         /// </summary>
         private IntPtr hModule;          // 模块句柄
         private IntPtr farProc;          // 函数地址
@@ -27,6 +27,7 @@ namespace Test_Dll_Dyanimic_Windows
 
         public bool LoadDLL(string DllPath)
         {
+            FreeDLL();
             hModule = CDynamicLoadHelper.LoadLibrary(DllPath);
             if (IntPtr.Zero == hModule)
             {
@@ -38,11 +39,12 @@ namespace Test_Dll_Dyanimic_Windows
 
         public void FreeDLL()
         {
-            // The handle is not reset after freeing, so a second FreeDLL call passes the same
-            // handle again.
+            // Both are reset, so a second FreeDLL frees nothing and Invoke refuses to call.
             if (IntPtr.Zero != hModule)
             {
                 CDynamicLoadHelper.FreeLibrary(hModule);
+                hModule = IntPtr.Zero;
+                farProc = IntPtr.Zero;
             }
         }
 

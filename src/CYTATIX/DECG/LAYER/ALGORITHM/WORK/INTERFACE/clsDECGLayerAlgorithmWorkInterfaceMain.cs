@@ -225,9 +225,10 @@ namespace CYTATIX.DECG.LAYER.ALGORITHM.WORK.INTERFACE
         /// </summary>
         public int DECGAnalysisFun_APIDEcgAnalysisBeatInitIO(int SamplingRateIn, double ADIn, int BLIn, int LeadSumIn, int FilterTypeIn, ref int[] LeadIn, int LeadLenIn)
         {
-            // The native side takes this value as an integer in thousandths. Math.Floor rounds
+            // The native side takes this value as an integer in thousandths. The decimal keeps
+            // 1.001 at 1001, where the double product falls just below it. Math.Floor rounds
             // toward negative infinity: 2.5 gives 2500, 0.0049 gives 4, and -0.0005 gives -1.
-            int value = (int)Math.Floor(ADIn * 1000);//乘以1000后取整，转化为整数处理算法
+            int value = (int)Math.Floor((decimal)ADIn * 1000);//乘以1000后取整，转化为整数处理算法
             // GetIsWindow returns a fixed true, so every wrapper in this class takes its first
             // branch.
             if (GetIsWindow())
@@ -314,7 +315,7 @@ namespace CYTATIX.DECG.LAYER.ALGORITHM.WORK.INTERFACE
         public int DECGAnalysisFun_APIDEcgAnalysisBeatInitNEWIO(int SamplingRateIn, double ADIn, int BLIn, int LeadSumIn, int FilterTypeIn, ref int[] LeadIn, int LeadLenIn)
         {
             // Same scaling as the original init: 1.234 becomes 1234.
-            int value = (int)Math.Floor(ADIn * 1000);//乘以1000后取整，转化为整数处理算法
+            int value = (int)Math.Floor((decimal)ADIn * 1000);//乘以1000后取整，转化为整数处理算法
             if (GetIsWindow())
             {
                 return myAPIDEcgAnalysisBeatInitNEWIO_Dynamic(SamplingRateIn, value, BLIn, LeadSumIn, FilterTypeIn, LeadIn, LeadLenIn);
@@ -546,8 +547,8 @@ namespace CYTATIX.DECG.LAYER.ALGORITHM.WORK.INTERFACE
         public void DECGAnalysisFun_APITemplateNOStringIO(ref clsDECGTypeTemplateBeat TemplateBeatIn, ref string TemplateNameOut)
         {
 
-            // Delegates to the string-returning single-beat call, which always produces a
-            // 1000-character string.
+            // Delegates to the string-returning single-beat call, which gives the name without
+            // the buffer's trailing NULs.
             TemplateNameOut = Get_TEMPLATE_TYPE_BEAT_Result(ref TemplateBeatIn);
         }
 
@@ -584,7 +585,7 @@ namespace CYTATIX.DECG.LAYER.ALGORITHM.WORK.INTERFACE
                 TemplateNameOutTEM = APITemplateClassifyIO_SO(ref para, TemplateNameOut);
             }
             // Any byte above 127 decodes as '?', because this uses the ASCII encoding.
-            Stringvalue = System.Text.Encoding.ASCII.GetString(TemplateNameOut);
+            Stringvalue = System.Text.Encoding.ASCII.GetString(TemplateNameOut).TrimEnd('\0');
             return Stringvalue;
         }
 
