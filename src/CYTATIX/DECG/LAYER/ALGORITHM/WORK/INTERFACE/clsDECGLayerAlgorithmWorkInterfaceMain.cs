@@ -183,7 +183,6 @@ namespace CYTATIX.DECG.LAYER.ALGORITHM.WORK.INTERFACE
                 // Loading a separate file makes the OS map a distinct module, so the native
                 // library's global variables are not shared with other instances.
                 mydll.LoadDLL(newPath);
-                Type type = typeof(Int32);
                 // Each delegate is bound by exported name, and its signature must match the native
                 // export exactly. These delegates carry the parameter lists of the matching
                 // DllImport declarations above.
@@ -204,7 +203,6 @@ namespace CYTATIX.DECG.LAYER.ALGORITHM.WORK.INTERFACE
         {
             if (!isInit)
             {
-                Type type = typeof(Int32);
                 myAPIDEcgAnalysisBeatInitNEWIO_Dynamic = (APIDEcgAnalysisBeatInitNEWIO_Dynamic)mydll.GetAddress("DEcgAnalysisBeatInitNEWIO", typeof(APIDEcgAnalysisBeatInitNEWIO_Dynamic));
                 myAPIDEcgAnalysisBeatInit211203IO_Dynamic = (APIDEcgAnalysisBeatInit211203IO_Dynamic)mydll.GetAddress("DEcgAnalysisBeatInit211203IO", typeof(APIDEcgAnalysisBeatInit211203IO_Dynamic));
                 myAPIDEcgAnalysisFilterNEWIO_Dynamic = (APIDEcgAnalysisFilterNEWIO_Dynamic)mydll.GetAddress("DEcgAnalysisFilterNEWIO", typeof(APIDEcgAnalysisFilterNEWIO_Dynamic));
@@ -834,7 +832,6 @@ namespace CYTATIX.DECG.LAYER.ALGORITHM.WORK.INTERFACE
                     System.IO.File.Copy(oldPath_Hrv, newPath_Hrv);
                 }
                 mydll_Hrv.LoadDLL(newPath_Hrv);
-                Type type = typeof(Int32);
                 myHRVAnalysisMiniuteSet_Dynamic = (HRVAnalysisMiniuteSet_Dynamic)mydll_Hrv.GetAddress("HRVAnalysisMiniuteSet", typeof(HRVAnalysisMiniuteSet_Dynamic));//设定心率计算周期10S 
                 myHRVAnalysisDAYSet_Dynamic = (HRVAnalysisDAYSet_Dynamic)mydll_Hrv.GetAddress("HRVAnalysisDAYSet", typeof(HRVAnalysisDAYSet_Dynamic));//设定白天黑夜 
                 myHRVAnalysisMain_Dynamic = (HRVAnalysisMain_Dynamic)mydll_Hrv.GetAddress("HRVAnalysisMain", typeof(HRVAnalysisMain_Dynamic));
