@@ -559,32 +559,21 @@ namespace CYTATIX.DECG.LAYER.ALGORITHM.WORK.INTERFACE
         public string Get_TEMPLATE_TYPE_BEAT_Result(ref clsDECGTypeTemplateBeat para)
         //一次一拍
         {
-            string Stringvalue = "";
             // Fixed 1000-byte output buffer, zero-filled by the runtime. The native call must
             // write no more than this.
             byte[] TemplateNameOut = new byte[1000];
-            // Stringvalue is empty at this point, so this array is empty and the copy loop below
-            // writes nothing into the buffer.
-            byte[] myByteArray = System.Text.Encoding.ASCII.GetBytes(Stringvalue);
-            int TemplateNameOutTEM = 0;
-            for (int i = 0; i < myByteArray.Length; i++)
-            {
-                TemplateNameOut[i] = myByteArray[i];
-            }
-            Stringvalue = System.Text.Encoding.ASCII.GetString(myByteArray);
             if (GetIsWindow())
             {
                 // The byte array is pinned and passed as a pointer, so the native side writes the
                 // name directly into TemplateNameOut.
-                TemplateNameOutTEM = APITemplateClassifyIO(ref para, TemplateNameOut);
+                APITemplateClassifyIO(ref para, TemplateNameOut);
             }
             else
             {
-                TemplateNameOutTEM = APITemplateClassifyIO_SO(ref para, TemplateNameOut);
+                APITemplateClassifyIO_SO(ref para, TemplateNameOut);
             }
             // Any byte above 127 decodes as '?', because this uses the ASCII encoding.
-            Stringvalue = System.Text.Encoding.ASCII.GetString(TemplateNameOut).TrimEnd('\0');
-            return Stringvalue;
+            return System.Text.Encoding.ASCII.GetString(TemplateNameOut).TrimEnd('\0');
         }
 
         /// <summary>
